@@ -13,7 +13,7 @@ public class TouchManager : SingletonMonoBehaviour<TouchManager> {
 	{
 		// Only the first touch is read. With no touch the result is TouchInfo.None.
 		if (Input.touchCount > 0) {
-			return Input.GetTouch(0).phase;
+			return (TouchInfo)Input.GetTouch(0).phase;
 		}else{
 			return TouchInfo.None;
 		}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// The scene's presenter.
+/// </summary>
+public class GamePresenter : MonoBehaviour
+{
+    [SerializeField]
+    private StoreView storeView;
+
+    public void UpdateCoin(ulong coin)
+    {
+        storeView.CoinNum.text = coin.ToString();
+    }
+}
