@@ -118,10 +118,14 @@ namespace UnityEngine
                     if (!Moving(a) && !Moving(b)) continue;
                     if (Vector3.Distance(a.transform.position, b.transform.position) > WorldRadius(a) + WorldRadius(b)) continue;
                     now.Add((a, b));
-                    if (!touching.Contains((a, b))) Contact(a, b);
                 }
+            // Every contact of the step is found before any script hears of one; as in the engine,
+            // the trigger messages go before the collision messages.
+            var started = now.Where(pair => !touching.Contains(pair))
+                .Select(p => (a: p.Item1, b: p.Item2, trigger: p.Item1.isTrigger || p.Item2.isTrigger)).OrderBy(c => !c.trigger).ToList();
             touching.Clear();
             touching.UnionWith(now);
+            foreach (var (a, b, trigger) in started) Contact(a, b, trigger);
         }
 
         static float WorldRadius(SphereCollider c)
@@ -130,9 +134,9 @@ namespace UnityEngine
             return c.radius * System.Math.Max(System.Math.Abs(s.x), System.Math.Max(System.Math.Abs(s.y), System.Math.Abs(s.z)));
         }
 
-        static void Contact(Collider a, Collider b)
+        static void Contact(Collider a, Collider b, bool trigger)
         {
-            bool trigger = a.isTrigger || b.isTrigger;
+            if (a.destroyed || b.destroyed) return;
             Send(a, b, trigger);
             if (!a.destroyed && !b.destroyed) Send(b, a, trigger);
         }
