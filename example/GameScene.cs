@@ -181,6 +181,7 @@ public static class GameScene
 
         var presenter = Add<GamePresenter>(Node("GamePresenter"), "gameData", gameData, "stageController", stageController,
             "ballShooter", ballShooter, "visualController", visual, "titleView", titleView, "storeView", storeView,
+            "welcomeBackView", welcomeBackView, "welcomeBackCalculator", calculator,
             "appLovinAdsManager", appLovin, "unityAdsManager", unityAds);
         EngineHost.SetField(storeView, "gamePresenter", presenter);
         EngineHost.SetField(stageController, "gamePresenter", presenter);

@@ -50,7 +50,7 @@ public class BallShooter : MonoBehaviour
     {
         // Starts the timer already at the spawn time.
         elapsedTime = ballSpawnTime;
-        ballData = gameData.GetBallData(1);
+        ballData = new GameData.BallData();
         // Ball index cycles 1 to 10 in OnHit, matching the ten skins in BallSkinController.
         currentBallIndex = 1;
     }

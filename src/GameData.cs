@@ -17,16 +17,16 @@ public class GameData : SingletonMonoBehaviour<GameData> {
 
 		// コスト[1 平方 + level * 1.15 回mult]
 		public ulong GetPriceForLevelup() {
-			// The Pow result is truncated to a whole number. Level 1 gives ×1 (1.15), and level 5
-			// gives ×2 (2.01).
-			return GetPrice() * (ulong)System.Math.Pow(1.15, level);
+			// The product is truncated to a whole number. Level 1 gives ×1.15, and level 5 gives
+			// ×2.01.
+			return (ulong)(GetPrice() * System.Math.Pow(1.15, level));
 		}
 
 		// スコア = 平方[ 基本スコア * (level * 1.05 回mult) ]
 		public ulong GetScore() {
-			// The multiplier stays 1 until level 15, where 1.05^15 ≈ 2.08. For ballId 1 at level
-			// 1: 4 × 1 + 1 = 5.
-			return GetBaseScore() * (ulong)System.Math.Pow(1.05, level) + (ulong)level;
+			// The multiplier grows 5% a level; at level 15, 1.05^15 ≈ 2.08. For ballId 1 at level
+			// 1: 4 × 1.05 = 4.2, truncated to 4, + 1 = 5.
+			return (ulong)(GetBaseScore() * System.Math.Pow(1.05, level)) + (ulong)level;
 		}
 
 		public ulong GetBaseScore() {

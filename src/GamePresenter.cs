@@ -25,6 +25,12 @@ public class GamePresenter : MonoBehaviour
     private StoreView storeView;
 
     [SerializeField]
+    private WelcomeBackView welcomeBackView;
+
+    [SerializeField]
+    private WelcomeBackCalculator welcomeBackCalculator;
+
+    [SerializeField]
     private AppLovinAdsManager appLovinAdsManager;
 
     [SerializeField]
@@ -35,6 +41,8 @@ public class GamePresenter : MonoBehaviour
     private float elapsedTime;
     private bool isWaitingNextStage;
     private bool isWaitingReward;
+    // 不在中に獲得したコイン
+    private ulong earnedCoin;
 
     void Start()
     {
@@ -45,6 +53,13 @@ public class GamePresenter : MonoBehaviour
         ballShooter.Reload();
         ShowTitle();
         UpdateCoin(gameData.CoinNum);
+
+        titleView.SkinButton.onClick.AddListener(OpenStore);
+        storeView.BackButton.onClick.AddListener(CloseStore);
+        if (gameData.existsLastSaveData())
+        {
+            ShowWelcomeBack();
+        }
 
         // The AppLovin reward lets the player go on after a ball died.
         appLovinAdsManager.onHandleShowResultFinished += Continue;
@@ -84,6 +99,43 @@ public class GamePresenter : MonoBehaviour
     public void UpdateCoin(ulong coin)
     {
         storeView.CoinNum.text = coin.ToString();
+    }
+
+    private void OpenStore()
+    {
+        storeView.gameObject.SetActive(true);
+        storeView.Initialize();
+        UpdateCoin(gameData.CoinNum);
+    }
+
+    private void CloseStore()
+    {
+        storeView.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Offers the coins earned while away: Collect takes them, Double takes twice as many after
+    /// a finished rewarded ad, or them once if the ad was skipped or failed.
+    /// </summary>
+    private void ShowWelcomeBack()
+    {
+        earnedCoin = welcomeBackCalculator.CalcEarnedCoin();
+        welcomeBackView.EarnedCoinText.text = earnedCoin.ToString();
+        welcomeBackView.CollectDoubleButtonText.text = (earnedCoin * 2).ToString();
+        welcomeBackView.CollectButton.onClick.AddListener(() => CollectCoin(1));
+        welcomeBackView.CollectDoubleButton.onClick.AddListener(unityAdsManager.ShowRewardedAd);
+        unityAdsManager.onHandleShowResultFinished += () => CollectCoin(2);
+        unityAdsManager.onHandleShowResultSkipped += () => CollectCoin(1);
+        unityAdsManager.onHandleShowResultFailed += () => CollectCoin(1);
+        welcomeBackView.gameObject.SetActive(true);
+    }
+
+    private void CollectCoin(ulong times)
+    {
+        gameData.AddCoin(earnedCoin * times);
+        SingletonMonoBehaviour<SaveDataManager>.Instance.Save();
+        UpdateCoin(gameData.CoinNum);
+        welcomeBackView.gameObject.SetActive(false);
     }
 
     private bool IsTapped()
