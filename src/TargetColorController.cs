@@ -55,7 +55,7 @@ public class TargetColorController : MonoBehaviour
 
     public void SetColorGroup(ColorGroup colorGroup)
     {
-        this.colorGroup = ColorGroup.Red;
+        this.colorGroup = colorGroup;
     }
 
     public void Initialize()

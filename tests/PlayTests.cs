@@ -4,12 +4,6 @@ using Xunit;
 
 public class PlayTests : SceneTest
 {
-    /// <summary>The newest ball in the ball root: the one at the launch point.</summary>
-    static Transform Ball()
-    {
-        return Object.FindObjectsOfType(typeof(BallController)).Select(b => ((BallController)b).transform).Last(t => t.parent.name == "BallRoot");
-    }
-
     [Fact]
     public void StartBuildsStageOneUnderTheTitle()
     {

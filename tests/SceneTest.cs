@@ -56,4 +56,21 @@ public abstract class SceneTest : IDisposable
     protected static void Click(string name, int n = 1) { Assert.True(Program.Click(name, n), "no active button " + name); }
 
     protected static List<string> Screen() { return Program.ScreenLines(); }
+
+    /// <summary>The newest ball in the ball root: the one at the launch point.</summary>
+    protected static Transform Ball()
+    {
+        return UnityEngine.Object.FindObjectsOfType(typeof(BallController)).Select(b => ((BallController)b).transform).Last(t => t.parent.name == "BallRoot");
+    }
+
+    /// <summary>What the game logs while the action runs.</summary>
+    protected static string Logged(Action action)
+    {
+        var output = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { action(); }
+        finally { Console.SetOut(output); }
+        return log.ToString();
+    }
 }
