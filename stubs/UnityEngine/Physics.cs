@@ -50,7 +50,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Rigidbody rigidbody { get; internal set; }
-        public Collider collider { get; internal set; }
     }
 
     public class Camera : Behaviour
@@ -143,7 +142,7 @@ namespace UnityEngine
 
         static void Send(Collider self, Collider other, bool trigger)
         {
-            object arg = trigger ? (object)other : new Collision { gameObject = other.gameObject, rigidbody = other.GetComponent<Rigidbody>(), collider = other };
+            object arg = trigger ? (object)other : new Collision { gameObject = other.gameObject, rigidbody = other.GetComponent<Rigidbody>() };
             foreach (var mb in self.gameObject.components.OfType<MonoBehaviour>().ToList())
                 if (mb.enabled && !mb.destroyed) Engine.Call(mb, trigger ? "OnTriggerEnter" : "OnCollisionEnter", arg);
         }
