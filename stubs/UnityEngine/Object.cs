@@ -117,6 +117,7 @@ namespace UnityEngine
         public override string name { get { return go.name; } set { go.name = value; } }
         public string tag { get { return go.tag; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
+        internal Component ShallowCopy() { return (Component)MemberwiseClone(); }
     }
 
     public class Behaviour : Component
