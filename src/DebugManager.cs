@@ -102,9 +102,9 @@ public class DebugManager : SingletonMonoBehaviour<DebugManager> {
 
     // Use this for initialization
     void Awake () {
-        // isDebug is set on at every launch, so the first branch always runs: ads off, money max
-        // and forced continue.
-        this.isDebug = true;
+        // Only a development build starts in debug mode, with ads off, money max and forced
+        // continue.
+        this.isDebug = Debug.isDebugBuild;
         this.isDebugMenu = false;
 
 

@@ -22,6 +22,7 @@ public class PlayTests : SceneTest
     [Fact]
     public void TapsFireBallsThatStickAndTurn_ABallMeetingAnotherDiesAndForcedContinueGoesOn()
     {
+        EngineHost.SetDevelopmentBuild(true);
         Load();
         var gameData = Find<GameData>();
         Tap();

@@ -19,6 +19,7 @@ public abstract class SceneTest : IDisposable
     {
         Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS_FILE", prefsFile);
         EngineHost.Reset();
+        EngineHost.SetDevelopmentBuild(false);
         UnityEngine.Random.InitState(7);
     }
 

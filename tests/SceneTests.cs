@@ -20,16 +20,16 @@ public class SceneTests : SceneTest
         Click("DebugMenuButton");
         Assert.Equal(10, Screen().Count(l => l.StartsWith("Label: ")));
         Assert.Contains("Label: プレイヤーデータ初期化", Screen());
-        Assert.Contains("DebugModeText: DebugMode : On", Screen());
+        Assert.Contains("DebugModeText: DebugMode : Off", Screen());
 
         Click("Button", 1);
         Assert.Equal("", PlayerPrefs.GetString("CoinNum"));
         Assert.Equal(0, PlayerPrefs.GetInt("BallSkin1"));
         Click("Button", 2);
-        Assert.False(DebugManager.Instance.IsDebug);
-        Assert.Contains("DebugModeText: DebugMode : Off", Screen());
-        Click("Button", 2);
         Assert.True(DebugManager.Instance.IsDebug);
+        Assert.Contains("DebugModeText: DebugMode : On", Screen());
+        Click("Button", 2);
+        Assert.False(DebugManager.Instance.IsDebug);
 
         Click("DebugBackButton");
         Assert.DoesNotContain(Screen(), l => l.StartsWith("Label"));
@@ -50,14 +50,19 @@ public class SceneTests : SceneTest
     [Fact]
     public void AdsShowByTheirRulesOnlyWhenAdsAreOn()
     {
+        // A development build starts with ads off.
+        EngineHost.SetDevelopmentBuild(true);
         Load();
-        DebugManager.Instance.IsForceContinue = false;
         var appLovin = Find<AppLovinAdsManager>();
         var unityAds = Find<UnityAdsManager>();
         Assert.Equal("", Logged(() => { appLovin.ShowAd(); appLovin.ShowRewardedAd(); unityAds.ShowAd(); unityAds.ShowRewardedAd(); }));
 
-        // A first death finds no rewarded ad loaded: the run is over after Unity Ads' interstitial.
-        DebugManager.Instance.IsAdOff = false;
+        // A release build has them on. A first death finds no rewarded ad loaded: the run is over
+        // after Unity Ads' interstitial.
+        EngineHost.SetDevelopmentBuild(false);
+        Relaunch();
+        appLovin = Find<AppLovinAdsManager>();
+        unityAds = Find<UnityAdsManager>();
         Tap();
         var log = Logged(() => { Tap(); Wait(0.3f); Tap(); Wait(1.2f); });
         Assert.Equal(StateManager.State.Title, State);

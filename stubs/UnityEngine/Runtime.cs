@@ -38,6 +38,9 @@ namespace UnityEngine
 
     public static class Debug
     {
+        /// <summary>False, as in a release build, unless the host asks for a development build.</summary>
+        public static bool isDebugBuild { get; internal set; }
+
         public static void Log(object message) { Console.WriteLine(message); }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Log("Warning: " + message); }
