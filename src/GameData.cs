@@ -223,6 +223,6 @@ public class GameData : SingletonMonoBehaviour<GameData> {
 	/// </summary>
 	/// <returns></returns>
 	public bool existsLastSaveData() {
-		return lastSaveDateTime != string.Empty;
+		return !string.IsNullOrEmpty(lastSaveDateTime);
 	}
 }

@@ -268,6 +268,7 @@ public class StageCreator : MonoBehaviour {
                 elapsedTime += Time.deltaTime;
                 if (elapsedTime > waitDestroyTime) {
                     Destroy();
+                    state = State.Broke;
                 }
 
                 break;

@@ -16,7 +16,7 @@ public class VisualController : MonoBehaviour {
         /// <summary> 下側の色 </summary>
         public Color bottomColor;
 
-        private string ToString() {
+        public override string ToString() {
             return "top=" + topColor.ToString() + ",bottom-" + bottomColor.ToString();
         }
     }

@@ -65,6 +65,11 @@ public class WelcomeBackCalculator : MonoBehaviour
         {
             timeValue = elapseTotalMinutesMax;
         }
+        // A save time in the future, as after the clock was set back, counts as no time away.
+        if (timeValue < 0)
+        {
+            timeValue = 0;
+        }
 
         // The cast drops partial minutes. A rate of 25 for 90 minutes gives 2250; 10 coins for 5
         // minutes gives 50, raised to 100 below.
