@@ -181,7 +181,6 @@ public class GamePresenter : MonoBehaviour
     private void OnBallDead()
     {
         gameData.UpdateHighScore();
-        titleView.HighScore.text = gameData.HighScore.ToString();
 
         if (SingletonMonoBehaviour<DebugManager>.Instance.IsForceContinue)
         {
