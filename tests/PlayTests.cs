@@ -88,7 +88,6 @@ public class PlayTests : SceneTest
     public void WithoutForcedContinueAndAdsADeathEndsTheRun()
     {
         Load();
-        DebugManager.Instance.IsForceContinue = false;
         var oldStage = Find<StageCreator>().stageObject;
         Tap();
         Tap();

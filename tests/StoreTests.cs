@@ -92,12 +92,10 @@ public class StoreTests : SceneTest
         Assert.Contains("EarnedCoin: 100", Screen());
 
         // Double: twice after a finished ad, once after a skipped one.
-        DebugManager.Instance.IsAdOff = false;
         Click("CollectDoubleButton");
         Assert.Equal(1100UL, Find<GameData>().CoinNum);
         SavedAgo(5);
         Relaunch();
-        DebugManager.Instance.IsAdOff = false;
         Advertisement.StandInResult = ShowResult.Skipped;
         Click("CollectDoubleButton");
         Assert.Equal(1200UL, Find<GameData>().CoinNum);
