@@ -90,7 +90,7 @@ public class AppLovinAdsManager : MonoBehaviour {
 	/// </summary>
 	private void onAppLovinEventReceived(string ev)
 	{
-		Debug.LogFormat ("onAppLovinEventReceived ev={0}", ev.ToString ());
+		Debug.LogFormat ("onAppLovinEventReceived ev={0}", ev);
 
 		if (ev.Contains ("REWARDAPPROVEDINFO")) {
 			Debug.Log ("onAppLovinEventReceived REWARDAPPROVEDINFO");

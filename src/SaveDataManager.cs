@@ -68,7 +68,7 @@ public class SaveDataManager : SingletonMonoBehaviour<SaveDataManager> {
             var key = SaveDataManager.keyBallSkin + i.ToString();
             var ballSkinNum = PlayerPrefs.GetInt(key, 0);
             // Only a stored 1 counts as purchased; any other value reads as locked.
-            var purchased = (ballSkinNum == 1) ? true : false;
+            var purchased = ballSkinNum == 1;
             Debug.LogFormat("SaveDataManager.Load() ballSkinNo={0} purchased={1}", i, purchased);
             gameData.ballSkinList[i].unlocked = purchased;
 

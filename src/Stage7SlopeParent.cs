@@ -31,11 +31,11 @@ public class Stage7SlopeParent : MonoBehaviour
         {
             // The rotation is scaled by deltaTime, so each phase turns about 10 × 2 = 20 degrees
             // regardless of frame rate.
-            float angle = (zAngle * Time.deltaTime);
+            float angle = zAngle * Time.deltaTime;
             if (elapsedTime > finishTime)
             {
                 // Resetting to -1 instead of 0 makes the next wait about 3 s rather than 2 s.
-                elapsedTime = (-1.0f);
+                elapsedTime = -1.0f;
             }
             else if (elapsedTime > closeTime)
             {

@@ -84,7 +84,7 @@ public class TargetColorController : MonoBehaviour
         float[] tList = new float[50];
         for (int i = 0; i < 50; i++)
         {
-            tList[i] = (2.0f * (float)i) / 100.0f;
+            tList[i] = 2.0f * i / 100.0f;
         }
 
         float t = 0.0f;

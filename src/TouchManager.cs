@@ -25,8 +25,8 @@ public class TouchManager : SingletonMonoBehaviour<TouchManager> {
 		if (Input.touchCount > 0) {
 			Touch touch = Input.GetTouch(0);
 
-			this.TouchPosition.x = (float)touch.position.x;
-			this.TouchPosition.y = (float)touch.position.y;
+			this.TouchPosition.x = touch.position.x;
+			this.TouchPosition.y = touch.position.y;
 			// z sets the depth for ScreenToWorldPoint: the point lies 10 units in front of the
 			// camera.
 			this.TouchPosition.z = 10.0f;

@@ -14,7 +14,7 @@ public class iOS3DTouchManager : SingletonMonoBehaviour<iOS3DTouchManager> {
 	[DllImport("__Internal", EntryPoint = "Touch3D")]
 	static extern void Touch3D (int n);
 
-	public void Vibration(iOS3DTouchManager.Type type)
+	public void Vibration(Type type)
 	{
 		// The native symbol exists only in iOS builds, so other platforms never call it.
 		if( Application.platform == RuntimePlatform.IPhonePlayer )
