@@ -54,8 +54,7 @@ public class StageProgressUI : MonoBehaviour
 
     private float GetGaugeFillAmount()
     {
-        float t = 0.0f;
-        return t;
+        return 0.0f;
     }
 
     /// <summary>
@@ -67,19 +66,19 @@ public class StageProgressUI : MonoBehaviour
         int r = 237;
         int g = 202 - (int)(103.0f * fillAmount);
         int b = 103 - (int)(103.0f * fillAmount);
-        Color color = new Color((float)r / 255.0f, (float)g / 255.0f, (float)b / 255.0f);
-        gaugeImage.GetComponent<Image>().color = color;
-        beginGaugeImage.GetComponent<Image>().color = color;
+        Color color = new Color(r / 255.0f, g / 255.0f, b / 255.0f);
+        gaugeImage.color = color;
+        beginGaugeImage.color = color;
         // The end cap takes the gauge colour only when the gauge is effectively full; the
         // tolerance absorbs float error.
         if (fillAmount >= 0.999999f)
         {
-            endGaugeImage.GetComponent<Image>().color = color;
+            endGaugeImage.color = color;
         }
         else
         {
             Color color2 = new Color(136.0f / 255.0f, 136.0f / 255.0f, 136.0f / 255.0f);
-            endGaugeImage.GetComponent<Image>().color = color2;
+            endGaugeImage.color = color2;
         }
     }
     
