@@ -226,8 +226,7 @@ public class BallController : MonoBehaviour
         gameObject.layer = LayerMask.NameToLayer("StuckArrow");
 
         Debug.LogFormat("BallController::OnCollisionEnter material.color={0}", this.gameObject.GetComponent<Renderer>().material.color);
-        bool active = privacyPolicyButton.active;
-        if (active)
+        if (privacyPolicyButton.active)
         {
             privacyPolicyButton.SetActive(false);
         }
@@ -272,11 +271,11 @@ public class BallController : MonoBehaviour
 
     private void PlayDeadAnimation()
     {
-        // Random.Range with ints excludes the max, so num is 0 or 1 and the fall goes left or
+        // Random.Range with ints excludes the max, so side is 0 or 1 and the fall goes left or
         // right with even odds.
-        int num = Random.Range(0, 2);
+        int side = Random.Range(0, 2);
         float dropX = 2f;
-        if (num == 0)
+        if (side == 0)
         {
             dropX *= -1;
         }

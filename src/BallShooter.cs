@@ -67,8 +67,7 @@ public class BallShooter : MonoBehaviour
 
         ballData.ballId = currentBallIndex;
 
-        GameObject ballObject = ballSpawner.CreateBall(this.ballData, v);
-        return ballObject;
+        return ballSpawner.CreateBall(this.ballData, v);
     }
 
     public void Shot()

@@ -39,7 +39,6 @@ public class CoinEffectPlayer : MonoBehaviour {
     }
 
     public void SetPosition(Vector3 position) {
-        var pos = position;
-        gameObject.transform.position = pos;
+        gameObject.transform.position = position;
     }
 }

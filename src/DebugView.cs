@@ -114,12 +114,11 @@ public class DebugView : MonoBehaviour {
         }
     }
 
-    private void DestoryDebugMenu()
+    private void DestroyDebugMenu()
     {
-        GameObject go = this.Content;
         // Destroy takes effect at the end of the frame, so the children are still present while
         // this loop runs.
-        foreach (Transform child in go.gameObject.transform)
+        foreach (Transform child in this.Content.transform)
         {
             GameObject.Destroy(child.gameObject);
         }
@@ -127,14 +126,12 @@ public class DebugView : MonoBehaviour {
 
     private void CreateButton(int i)
     {
-        GameObject go = this.Content;
-       
         // Without a content root, no button is created.
-        if(go == null)
+        if(this.Content == null)
         {
             return;
         }
-        Transform t = this.SetChild(go, this.debugMenuButtonPrefab, "Button");
+        Transform t = this.SetChild(this.Content, this.debugMenuButtonPrefab, "Button");
         var debugButton = t.GetComponent<DebugButton>();
         var button = t.GetComponent<Button>();
         debugButton.SetText(this.buttonName[i]);
@@ -187,7 +184,7 @@ public class DebugView : MonoBehaviour {
 
     public Transform SetChild(GameObject parent, GameObject child, string name = null)
     {
-        var instance = GameObject.Instantiate(child) as GameObject;
+        var instance = GameObject.Instantiate(child);
         instance.transform.SetParent(parent.transform);
         instance.name = name != null ? name : child.name;
         // Resets the scale after reparenting, because SetParent keeps the world scale by default.

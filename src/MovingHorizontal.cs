@@ -63,9 +63,7 @@ public class MovingHorizontal : MonoBehaviour {
     /// Only x changes. It swings ±amplitude around the x captured in Awake.
     /// </summary>
     void UpdatePosition() {
-        Vector3 tempPosition;
-        tempPosition = new Vector3();
-        tempPosition = gameObject.transform.position;
+        Vector3 tempPosition = gameObject.transform.position;
         tempPosition.x = initialPosition.x + (float)(System.Math.Sin(ToRadians(theta)) * amplitude);
         gameObject.transform.position = tempPosition;
     }

@@ -58,8 +58,7 @@ public class StoreView : MonoBehaviour
         Debug.Log("StoreView.Initialize");
         // Old buttons are destroyed first so calling Initialize again rebuilds the list rather
         // than appending duplicates.
-        GameObject content = Content;
-        foreach (Transform child in content.gameObject.transform)
+        foreach (Transform child in Content.transform)
         {
             GameObject.Destroy(child.gameObject);
         }
@@ -83,20 +82,18 @@ public class StoreView : MonoBehaviour
     /// </summary>
     private Transform CreateBallSkinButton(BallInfo info)
     {
-        GameObject content = Content;
-
         Debug.Log("CreateButton isPurchased==true");
-        GameObject prefab_n = (GameObject)Resources.Load("Prefabs/Skin/BallSkinButton");
-        Transform child_n = SetChild(content, prefab_n, "Button");
+        GameObject prefab = (GameObject)Resources.Load("Prefabs/Skin/BallSkinButton");
+        Transform child = SetChild(Content, prefab, "Button");
 
-        child_n.GetComponent<BallSkinButton>().BallImage.sprite = GetSprite(info.ballNo);
+        child.GetComponent<BallSkinButton>().BallImage.sprite = GetSprite(info.ballNo);
 
         double score = info.BallData.GetScore();
-        child_n.GetComponent<BallSkinButton>().BallValueText.text = score.ToHumanReadableString();
+        child.GetComponent<BallSkinButton>().BallValueText.text = score.ToHumanReadableString();
 
-        info.listButton = child_n;
+        info.listButton = child;
 
-        return child_n;
+        return child;
     }
 
     private void CreateButton(BallInfo info)
@@ -105,7 +102,7 @@ public class StoreView : MonoBehaviour
         // UpdateButton must run after CreateBallSkinButton, because it reads info.listButton,
         // which that call assigns.
         UpdateButton(info);
-        buttonTransform.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => {
+        buttonTransform.GetComponent<Button>().onClick.AddListener(() => {
 
             OnButtonClick(info);
         });
@@ -227,7 +224,7 @@ public class StoreView : MonoBehaviour
 
     public Transform SetChild(GameObject parent, GameObject child, string name = null)
     {
-        GameObject instance = GameObject.Instantiate(child) as GameObject;
+        GameObject instance = GameObject.Instantiate(child);
         instance.transform.SetParent(parent.transform);
         // Buttons named "LockButton" are scaled to 350/500 = 0.7; all others to 450/500 = 0.9.
         if (name == "LockButton")

@@ -159,9 +159,7 @@ public class VisualController : MonoBehaviour {
     public void DebugChangeColor() {
         RenderSettings.skybox = colorSkyBox;
 
-        ColorSet temp = colorList[debugIndex];
-
-        color = temp;
+        color = colorList[debugIndex];
 
         elapseTime = 0f;
         colorChanged = false;
