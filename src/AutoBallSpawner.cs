@@ -44,8 +44,8 @@ public class AutoBallSpawner : MonoBehaviour
 
             if(ballQueue.Count >= 1)
             {
-                GameData.BallData vData = ballQueue.Dequeue();
-                ballSpawner.CreateBall(vData, GetRandomSpawnPosition());
+                GameData.BallData ballData = ballQueue.Dequeue();
+                ballSpawner.CreateBall(ballData, GetRandomSpawnPosition());
                 elapseTime = 0;
             }
         }

@@ -307,7 +307,7 @@ public class StageCreator : MonoBehaviour {
 
         stageObject = Instantiate(stages[0], // プレハブ指定
             new Vector3(0f, 0f, 0f), // 生成位置
-            Quaternion.Euler(90f * 0f, 0f, 0f), // 生成角度
+            Quaternion.Euler(0f, 0f, 0f), // 生成角度
             stageRoot.transform
         );
 
@@ -315,13 +315,13 @@ public class StageCreator : MonoBehaviour {
         // searched, and the last match wins.
         targetTransform = null;
         targetTransform2 = null;
-        foreach (Transform a in stageObject.transform) {
-            if (a.name == "Target") {
-                targetTransform = a;
+        foreach (Transform child in stageObject.transform) {
+            if (child.name == "Target") {
+                targetTransform = child;
             }
 
-            if (a.name == "Target2") {
-                targetTransform2 = a;
+            if (child.name == "Target2") {
+                targetTransform2 = child;
             }
         }
 
@@ -351,17 +351,17 @@ public class StageCreator : MonoBehaviour {
     int GetRequireArrowNum(int stageIndex) {
         int overNum = 0;
 
-        if ((gameData.CurrentStage) > GetStageNum()) {
+        if (gameData.CurrentStage > GetStageNum()) {
             // 総ステージ数の整数倍の時に overNum が増加するようにしているため、初期化後にインクリメントするのではなく、計算結果に直接足してあげるのが良いと思いました。
-            overNum = (gameData.CurrentStage) / GetStageNum();
+            overNum = gameData.CurrentStage / GetStageNum();
         }
 
-        int a = GetStageLevelData(stageIndex).requireArrowNum + overNum;
-        if (a > AllowMax) {
-            a = AllowMax;
+        int requireArrowNum = GetStageLevelData(stageIndex).requireArrowNum + overNum;
+        if (requireArrowNum > AllowMax) {
+            requireArrowNum = AllowMax;
         }
 
-        return a;
+        return requireArrowNum;
     }
 
     /// <summary>
@@ -377,22 +377,22 @@ public class StageCreator : MonoBehaviour {
 
             var pos = new Vector2(Mathf.Sin(rad) * -1f, Mathf.Cos(rad));
             pos *= 1.41f;
-            var t = Instantiate(arrowPrefab, // プレハブ指定
+            var arrow = Instantiate(arrowPrefab, // プレハブ指定
                 pos, // 生成位置
-                Quaternion.Euler(0 * 90f, 0, angle), // 生成角度
+                Quaternion.Euler(0, 0, angle), // 生成角度
                 parent
             );
 
-            var rb = t.GetComponent<Rigidbody>();
+            var rb = arrow.GetComponent<Rigidbody>();
             // Kinematic, so the arrow is not moved by physics and stays on the target. The
             // "StuckArrow" layer must exist in the project.
             rb.isKinematic = true;
 
             //! 刺さっていない状態では刺さっている矢のスケールの半分にしたい
-            t.gameObject.transform.localScale = t.gameObject.transform.localScale * 0.5f;
-            t.gameObject.layer = LayerMask.NameToLayer("StuckArrow");
+            arrow.transform.localScale = arrow.transform.localScale * 0.5f;
+            arrow.layer = LayerMask.NameToLayer("StuckArrow");
 
-            t.GetComponent<Renderer>().material.color = targetColorController.GetRandomGradationColor(true);
+            arrow.GetComponent<Renderer>().material.color = targetColorController.GetRandomGradationColor(true);
         }
     }
 
@@ -419,8 +419,7 @@ public class StageCreator : MonoBehaviour {
     public void UpdateDestroyAnimation() {
         foreach (Transform t in stageRoot.transform) {
             Vector3 p = t.position;
-            float time = elapsedTime;
-            p.y += (0.5f) * Physics.gravity.y * time * time * (0.5f);
+            p.y += 0.5f * Physics.gravity.y * elapsedTime * elapsedTime * 0.5f;
             t.position = p;
         }
     }
