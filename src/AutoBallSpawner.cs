@@ -56,7 +56,7 @@ public class AutoBallSpawner : MonoBehaviour
         foreach (KeyValuePair<int, GameData.BallData> entry in gameData.ballSkinList)
         {
             // Skin 1 is never auto-spawned.
-            if(entry.Value.ballId == 1)
+            if(entry.Value.ballId == GameConstants.BALL_SKIN_NO_FIRST)
             {
                 continue;
             }

@@ -52,7 +52,7 @@ public class BallShooter : MonoBehaviour
         elapsedTime = ballSpawnTime;
         ballData = new GameData.BallData();
         // Ball index cycles 1 to 10 in OnHit, matching the ten skins in BallSkinController.
-        currentBallIndex = 1;
+        currentBallIndex = GameConstants.BALL_SKIN_NO_FIRST;
     }
 
     GameObject CreateBall()
@@ -98,9 +98,9 @@ public class BallShooter : MonoBehaviour
     {
         currentBallIndex++;
         // Wraps back to 1 after 10.
-        if(currentBallIndex > 10)
+        if(currentBallIndex > GameConstants.BALL_SKIN_NO_LAST)
         {
-            currentBallIndex = 1;
+            currentBallIndex = GameConstants.BALL_SKIN_NO_FIRST;
         }
 
         Reload();

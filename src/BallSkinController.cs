@@ -44,7 +44,7 @@ public class BallSkinController : MonoBehaviour
         ballSpawner = SingletonMonoBehaviour<GameContext>.Instance.ballSpawner;
 
         // The loop range must match the keys of BallVisuals.
-        for (int i = 1; i <= 10; i++)
+        for (int i = GameConstants.BALL_SKIN_NO_FIRST; i <= GameConstants.BALL_SKIN_NO_LAST; i++)
         {
             int ballSkinNo = i;
             string textureName = BallVisuals[ballSkinNo].textureName;

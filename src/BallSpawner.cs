@@ -21,7 +21,7 @@ public class BallSpawner : MonoBehaviour {
         // place, so the debug id stays on that object.
         if (ballData != null &&
             SingletonMonoBehaviour<DebugManager>.Instance.IsDebug &&
-            SingletonMonoBehaviour<DebugManager>.Instance.SpawnBallId != -1) {
+            SingletonMonoBehaviour<DebugManager>.Instance.SpawnBallId != GameConstants.BALL_SKIN_NO_INVALID) {
             ballData.ballId = SingletonMonoBehaviour<DebugManager>.Instance.SpawnBallId;
         }
 

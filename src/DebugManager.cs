@@ -74,7 +74,7 @@ public class DebugManager : SingletonMonoBehaviour<DebugManager> {
     /// <summary>
     /// 発射ボールIDの変更
     /// </summary>
-    public int SpawnBallId = -1;
+    public int SpawnBallId = GameConstants.BALL_SKIN_NO_INVALID;
 
     /// <summary>
     /// Debugモード
@@ -117,7 +117,7 @@ public class DebugManager : SingletonMonoBehaviour<DebugManager> {
             this.IsNotGenerateWallObjects = false;
             this.IsMoneyMax = true;
             this.DebugLevel = -1;
-            this.SpawnBallId = -1;
+            this.SpawnBallId = GameConstants.BALL_SKIN_NO_INVALID;
             this.IsDashOnly = false;
             this.IsJumpOnly = false;
             this.IsInvalidDash = false;
@@ -136,7 +136,7 @@ public class DebugManager : SingletonMonoBehaviour<DebugManager> {
             this.IsNotGenerateWallObjects = false;
             this.IsMoneyMax = false;
             this.DebugLevel = -1;
-            this.SpawnBallId = -1;
+            this.SpawnBallId = GameConstants.BALL_SKIN_NO_INVALID;
             this.IsDashOnly = false;
             this.IsJumpOnly = false;
             this.IsInvalidDash = false;

@@ -143,8 +143,8 @@ public class GameData : SingletonMonoBehaviour<GameData> {
 		// Dictionary.Add throws on a duplicate key, so the list is cleared first. Keys 1–10 equal
 		// ballId, all start at level 1, and only 1 is unlocked.
 		ballSkinList.Clear();
-		for (var i = 1; i <= 10; i++) {
-			if (i == 1) {
+		for (var i = GameConstants.BALL_SKIN_NO_FIRST; i <= GameConstants.BALL_SKIN_NO_LAST; i++) {
+			if (i == GameConstants.BALL_SKIN_NO_FIRST) {
 				ballSkinList.Add(i, new BallData() {
 					ballId = i,
 					level = 1,
@@ -160,7 +160,7 @@ public class GameData : SingletonMonoBehaviour<GameData> {
 		}
 
 		// 1-based, matching the skin keys.
-		selectedBallNo = 1;
+		selectedBallNo = GameConstants.BALL_SKIN_NO_FIRST;
 	}
 
 	public void Initialize() {

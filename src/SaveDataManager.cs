@@ -24,7 +24,7 @@ public class SaveDataManager : SingletonMonoBehaviour<SaveDataManager> {
     void Awake()
     {
         // Skin 1 is marked owned and written on every launch, so it is always unlocked.
-        this.SavePurchasedBallSkin(1);
+        this.SavePurchasedBallSkin(GameConstants.BALL_SKIN_NO_FIRST);
 
     }
 
@@ -63,7 +63,7 @@ public class SaveDataManager : SingletonMonoBehaviour<SaveDataManager> {
 
         // Skins 1 to 10 are read, so ballSkinList needs at least 11 entries. Entry 0 is left
         // untouched.
-        for (var i = 1; i <= 10; i++)
+        for (var i = GameConstants.BALL_SKIN_NO_FIRST; i <= GameConstants.BALL_SKIN_NO_LAST; i++)
         {
             var key = SaveDataManager.keyBallSkin + i.ToString();
             var ballSkinNum = PlayerPrefs.GetInt(key, 0);

@@ -65,7 +65,7 @@ public class StoreView : MonoBehaviour
         Dictionary<int, BallInfo> ballSkinList = new Dictionary<int, BallInfo>();
         // Skin numbers run 1 to 10 inclusive, so gameData.ballSkinList must hold entries for every
         // key in that range or this throws.
-        for (int bno = 1; bno <= 10; bno++)
+        for (int bno = GameConstants.BALL_SKIN_NO_FIRST; bno <= GameConstants.BALL_SKIN_NO_LAST; bno++)
         {
             ballSkinList.Add(bno, new BallInfo(bno, gameData.ballSkinList[bno]));
         }
